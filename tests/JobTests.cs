@@ -30,10 +30,12 @@ namespace SecretsOfTheOcean.Tests
         public void Octopus_EachTickExtendsOneOtherTentacleBySegment()
         {
             App app = FirstLaunch();
+            MainPage page = Page(app);
+            StepByHand(app);
 
-            WaitFor(() => ShownSegments(app).Length >= 1);
+            page.Tick(null);
             string[] first = ShownSegments(app);
-            WaitFor(() => ShownSegments(app).Length >= 2);
+            page.Tick(null);
             string[] second = ShownSegments(app);
 
             // No tentacle is at full length yet, so each tick adds one segment, and never to the
@@ -45,15 +47,28 @@ namespace SecretsOfTheOcean.Tests
         }
 
         [Fact]
-        public void Octopus_DiverDivesAfterTwentyTicksInTheBoat()
+        public void Octopus_DiverDivesAfterTwentyTicksUnlessTentacleZeroBlocks()
         {
             App app = FirstLaunch();
+            MainPage page = Page(app);
+            Tentacle zero = Get<Octopus>(page, "octopus").Tentacles[0];
+            StepByHand(app);
 
-            WaitFor(() => ShownSegments(app).Length >= 3);
+            for (int tick = 0; tick <= 20; tick++)
+            {
+                page.Tick(null);
+            }
             Assert.True(Shows(app, "Path_16"));
-            Assert.False(Shows(app, "Path_28"));
-            // Out at position 1, or already caught there.
-            WaitFor(() => Shows(app, "Path_28") || Shows(app, "Path_40"));
+            zero.MoveTarget = 0;
+            zero.CurrentMove = Tentacle.Move.Away;
+            zero.CurrentLength = zero.Length[0];
+            page.Tick(null);
+            Assert.Equal(0, Get<Int32>(page, "PlayerPosition"));
+
+            zero.CurrentLength = 0;
+            page.Tick(null);
+
+            Assert.True(Shows(app, "Path_28"));
         }
 
         [Fact]

@@ -33,6 +33,14 @@ namespace SecretsOfTheOcean.Tests
             return Phone.Launch();
         }
 
+        // Stops the page's timer right after launch, before its first tick, so that a test can run
+        // the ticks of play itself.
+        public static void StepByHand(App app)
+        {
+            Phone.Tap(app, "game");
+            Set(Page(app), "GamePhase", GamePhases.Run);
+        }
+
         public static MainPage Page(App app)
         {
             return (MainPage)app.RootFrame.Content;
