@@ -27,6 +27,8 @@ namespace SecretsOfTheOcean.Tests
         {
             if (Application.Current == null)
             {
+                // The store under a folder of the tests' own, not the player's.
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", System.IO.Directory.CreateTempSubdirectory().FullName);
                 Phone.OnUIThread(() => new App());
             }
             IsolatedStorageSettings.ApplicationSettings.Clear();
