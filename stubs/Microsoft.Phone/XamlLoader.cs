@@ -99,7 +99,7 @@ namespace System.Windows
         }
 
         // "clr-namespace:Namespace;assembly=Assembly", or the presentation namespace.
-        internal static Type ResolveType(XName name)
+        private static Type ResolveType(XName name)
         {
             const string Clr = "clr-namespace:";
             if (name.NamespaceName.StartsWith(Clr, StringComparison.Ordinal))
