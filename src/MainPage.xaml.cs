@@ -95,13 +95,14 @@ namespace SecretsOfTheOcean
             get { return score; }
             // Gives a life each time the score crosses a multiple of 200, for as long as Lifes <
             // 3. For example, going from 199 to 200 gives 0 != 1, so a life is added; going from
-            // 200 to 201 does not. The light at the old Lifes index is shown before the increment.
+            // 200 to 201 does not. The light at the old Lifes index is shown through the dispatcher.
             set
             {
                 //if score >= 200, 400 or 600, add life
                 if (score / 200 != value / 200 && Lifes < 3)
                 {
-                    Players[Lifes].Visibility = System.Windows.Visibility.Visible;
+                    Int32 Light = Lifes;
+                    Dispatcher.BeginInvoke(() => { Players[Light].Visibility = System.Windows.Visibility.Visible; });
                     Lifes++;
                 }
 

@@ -86,6 +86,7 @@ namespace SecretsOfTheOcean.Tests
             Set(page, "Lifes", 2);
             Phone.OnUIThread(() => ((System.Windows.UIElement)page.FindName("Path_18")).Visibility = System.Windows.Visibility.Collapsed);
 
+            // Set off the UI thread, as the timer's ticks set it.
             Set(page, "Score", 199);
             Assert.Equal(2, Get<Int32>(page, "Lifes"));
             Set(page, "Score", 200);

@@ -115,9 +115,17 @@ namespace System.Windows.Threading
     {
         private readonly System.Collections.Concurrent.BlockingCollection<Action> queue = new System.Collections.Concurrent.BlockingCollection<Action>();
 
+        private readonly System.Threading.Thread thread;
+
         internal Dispatcher()
         {
-            new System.Threading.Thread(Run) { IsBackground = true, Name = "UI" }.Start();
+            thread = new System.Threading.Thread(Run) { IsBackground = true, Name = "UI" };
+            thread.Start();
+        }
+
+        public bool CheckAccess()
+        {
+            return System.Threading.Thread.CurrentThread == thread;
         }
 
         public void BeginInvoke(Action a)

@@ -54,7 +54,21 @@ namespace System.Windows
         // Grid's attached properties, by name.
         internal readonly Dictionary<string, int> Attached = new Dictionary<string, int>();
 
-        public Visibility Visibility { get; set; }
+        private Visibility visibility;
+
+        // As on the phone, an element may be changed on the UI thread alone.
+        public Visibility Visibility
+        {
+            get { return visibility; }
+            set
+            {
+                if (!Dispatcher.CheckAccess())
+                {
+                    throw new UnauthorizedAccessException("Invalid cross-thread access.");
+                }
+                visibility = value;
+            }
+        }
 
         public Transform RenderTransform { get; set; }
     }
