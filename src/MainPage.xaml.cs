@@ -720,11 +720,11 @@ namespace SecretsOfTheOcean
         //Start game from UI
         private void GameButton_Click(object sender, RoutedEventArgs e)
         {
-            // From the zero-valued phase, play resumes at once. From Death, a new game starts. In
+            // From Paused, play resumes at once. From Death, a new game starts. In
             // any other phase the timer is stopped and the phase becomes Paused.
             switch (GamePhase)
             {
-                case default(GamePhases):
+                case GamePhases.Paused:
                     GamePhase = GamePhases.Run;
                     GameTimer.Change(0, CurrentSpeed);
                     break;
@@ -732,7 +732,7 @@ namespace SecretsOfTheOcean
                     Start();
                     break;
                 default:
-                    GameTimer.Change(-1, -1);
+                    GameTimer.Change(Timeout.Infinite, Timeout.Infinite);
                     GamePhase = GamePhases.Paused;
                     break;
             }

@@ -8,7 +8,7 @@ namespace SecretsOfTheOcean
     public class Octopus
     {
         public Tentacle[] Tentacles;
-        System.Random rnd = new Random();
+        Random rnd = new Random();
         /// <summary>
         /// Starts at -1 so the first call may pick any tentacle.
         /// </summary>
